@@ -192,7 +192,7 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 		PhoneFormat.SelectedIndex = PhoneFormat.FindStringExact(cfg.PhoneFormat);
 		if (!string.IsNullOrEmpty(cfg.Password))
 		{
-			Password.Text = cfg.Password.DecryptRSA(Module1.SERT("", 229129965));
+			Password.Text = cfg.Password.DecryptRSA(Module1.SERT("ᎯᎺᎬᎽᎏᏯᏭᎺᏬ᎒Ꮇᎈ᎗᎕ᏯᎊᎭᎷᎃ᎕", 1646138331));
 		}
 		IsSaveOnlyHasPhone.Checked = cfg.IsSaveOnlyHasPhone;
 		UITextBox intervalListMin = IntervalListMin;
