@@ -195,24 +195,12 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 			Password.Text = cfg.Password.DecryptRSA(Module1.SERT("ᎯᎺᎬᎽᎏᏯᏭᎺᏬ᎒Ꮇᎈ᎗᎕ᏯᎊᎭᎷᎃ᎕", 1646138331));
 		}
 		IsSaveOnlyHasPhone.Checked = cfg.IsSaveOnlyHasPhone;
-		UITextBox intervalListMin = IntervalListMin;
-		int intervalListMin2 = cfg.IntervalListMin;
-		intervalListMin.Text = intervalListMin2.ToString();
-		UITextBox intervalListMax = IntervalListMax;
-		intervalListMin2 = cfg.IntervalListMax;
-		intervalListMax.Text = intervalListMin2.ToString();
-		UITextBox intervalNextPageMin = IntervalNextPageMin;
-		intervalListMin2 = cfg.IntervalNextPageMin;
-		intervalNextPageMin.Text = intervalListMin2.ToString();
-		UITextBox intervalNextPageMax = IntervalNextPageMax;
-		intervalListMin2 = cfg.IntervalNextPageMax;
-		intervalNextPageMax.Text = intervalListMin2.ToString();
-		UITextBox intervalDetailMin = IntervalDetailMin;
-		intervalListMin2 = cfg.IntervalDetailMin;
-		intervalDetailMin.Text = intervalListMin2.ToString();
-		UITextBox intervalDetailMax = IntervalDetailMax;
-		intervalListMin2 = cfg.IntervalDetailMax;
-		intervalDetailMax.Text = intervalListMin2.ToString();
+		IntervalListMin.Text = cfg.IntervalListMin.ToString();
+		IntervalListMax.Text = cfg.IntervalListMax.ToString();
+		IntervalNextPageMin.Text = cfg.IntervalNextPageMin.ToString();
+		IntervalNextPageMax.Text = cfg.IntervalNextPageMax.ToString();
+		IntervalDetailMin.Text = cfg.IntervalDetailMin.ToString();
+		IntervalDetailMax.Text = cfg.IntervalDetailMax.ToString();
 		FilterUrls.Text = cfg.FilterUrls;
 	}
 
@@ -252,8 +240,7 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 				{
 					string[] array = Extensions.Split(FilterPhoneInitial.Text, Module1.SERT("欃", 639265592), StringSplitOptions.None);
 					List<string> list = new List<string>();
-					string[] array2 = array;
-					foreach (string str in array2)
+					foreach (string str in array)
 					{
 						list.Add(string.Concat(text2, str, Module1.SERT("龈龈", 1002020848)));
 					}
