@@ -30,9 +30,9 @@ public partial class FrmIndonetworkCoIdSetting
 		PhoneFormat.Items.AddRange(new object[] { "+370 6XX XXXXX", "8 6XX XXXXX", "06XX XXXXX" });
 		Row(195, (LblFilterPhoneInitial = new UILabel { Text = "Phone initials" }, 120), (FilterPhoneInitial = new UITextBox(), 80), (FilterPhoneInitialInfo = new UILabel(), 350));
 		Row(230, (LblInterval = new UILabel(), 300));
-		Row(260, (LblIntervalList = new UILabel(), 120), (IntervalListMin = new UITextBox(), 50), (uiLabel11 = new UILabel { Text = "-" }, 15), (IntervalListMax = new UITextBox(), 50), (LblSecond1 = new UILabel(), 100));
-		Row(290, (LblIntervalNextPage = new UILabel(), 120), (IntervalNextPageMin = new UITextBox(), 50), (uiLabel7 = new UILabel { Text = "-" }, 15), (IntervalNextPageMax = new UITextBox(), 50), (LblSecond2 = new UILabel(), 100));
-		Row(320, (LblIntervalDetail = new UILabel(), 120), (IntervalDetailMin = new UITextBox(), 50), (uiLabel1 = new UILabel { Text = "-" }, 15), (IntervalDetailMax = new UITextBox(), 50), (LblSecond3 = new UILabel(), 100));
+		Row(260, (LblIntervalList = new UILabel(), 120), (IntervalListMin = new UITextBox(), 50), (LblTo1 = new UILabel { Text = "-" }, 15), (IntervalListMax = new UITextBox(), 50), (LblSecond1 = new UILabel(), 100));
+		Row(290, (LblIntervalNextPage = new UILabel(), 120), (IntervalNextPageMin = new UITextBox(), 50), (LblTo2 = new UILabel { Text = "-" }, 15), (IntervalNextPageMax = new UITextBox(), 50), (LblSecond2 = new UILabel(), 100));
+		Row(320, (LblIntervalDetail = new UILabel(), 120), (IntervalDetailMin = new UITextBox(), 50), (LblTo3 = new UILabel { Text = "-" }, 15), (IntervalDetailMax = new UITextBox(), 50), (LblSecond3 = new UILabel(), 100));
 		Row(360, (BtnReset = new UISymbolButton(), 160));
 		TabFilters.Controls.AddRange(new Control[] { FilterUrls = new UITextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill }, LblFilterUrls = new UILabel { Dock = DockStyle.Top } });
 		Load += FrmIndonetworkCoIdSetting_Load;

@@ -30,11 +30,11 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 
 	private UILabel LblIntervalList;
 
-	private UILabel uiLabel11;
+	private UILabel LblTo1;
 
 	private UITextBox IntervalListMax;
 
-	private UILabel uiLabel7;
+	private UILabel LblTo2;
 
 	private UITextBox IntervalNextPageMax;
 
@@ -44,7 +44,7 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 
 	private UILabel LblIntervalNextPage;
 
-	private UILabel uiLabel1;
+	private UILabel LblTo3;
 
 	private UITextBox IntervalDetailMax;
 
@@ -123,12 +123,12 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 
 	private void btnOK_Click(object sender, EventArgs e)
 	{
-		int num = 0;
+		int step = 0;
 		try
 		{
 			Session.Cfg.PhoneFormat = PhoneFormat.Text;
 			Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
-			num = 2;
+			step = 2;
 			if (IntervalListMin.Text == Module1.SERT("㖢", 1067464082))
 			{
 				IntervalListMin.Text = Module1.SERT("ຆ", 1607143095);
@@ -157,7 +157,7 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 			{
 				FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
 			}
-			num = 3;
+			step = 3;
 			Session.Cfg.Username = Username.Text;
 			Session.Cfg.Password = Password.Text.EncryptRSA(Module1.SERT("ᎯᎺᎬᎽᎏᏯᏭᎺᏬ᎒Ꮇᎈ᎗᎕ᏯᎊᎭᎷᎃ᎕", 1646138331));
 			Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
@@ -172,7 +172,7 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 		}
 		catch (Exception ex)
 		{
-			App.Debug(string.Format(Module1.SERT("ޥޗހޓߖޅޓނނޟޘޑߖޅނޓކߖލ߆ދߖߌߖލ߇ދ", 1011222518), num, ex.Message), Module1.SERT("쑌쑫쑣쑪", 1581499397));
+			App.Debug(string.Format(Module1.SERT("ޥޗހޓߖޅޓނނޟޘޑߖޅނޓކߖލ߆ދߖߌߖލ߇ދ", 1011222518), step, ex.Message), Module1.SERT("쑌쑫쑣쑪", 1581499397));
 		}
 	}
 
@@ -228,23 +228,23 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 
 	public void SetFilterPhoneInitial()
 	{
-		string text = Module1.SERT("⤠⤽⤹⤳⥳⥳", 1988897035);
+		string info = Module1.SERT("⤠⤽⤹⤳⥳⥳", 1988897035);
 		try
 		{
 			FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace(Module1.SERT("軲", 1693552341), "");
 			Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
 			if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
 			{
-				string text2 = StringHelper.GetBetween(PhoneFormat.Text, Module1.SERT("遅", 756387949), Module1.SERT("蟡", 992774088));
+				string prefix = StringHelper.GetBetween(PhoneFormat.Text, Module1.SERT("遅", 756387949), Module1.SERT("蟡", 992774088));
 				if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
 				{
-					string[] array = Extensions.Split(FilterPhoneInitial.Text, Module1.SERT("欃", 639265592), StringSplitOptions.None);
+					string[] initials = Extensions.Split(FilterPhoneInitial.Text, Module1.SERT("欃", 639265592), StringSplitOptions.None);
 					List<string> list = new List<string>();
-					foreach (string str in array)
+					foreach (string initial in initials)
 					{
-						list.Add(string.Concat(text2, str, Module1.SERT("龈龈", 1002020848)));
+						list.Add(string.Concat(prefix, initial, Module1.SERT("龈龈", 1002020848)));
 					}
-					text = string.Join(Module1.SERT("\uF176\uF17A", 1135866202), list);
+					info = string.Join(Module1.SERT("\uF176\uF17A", 1135866202), list);
 				}
 			}
 		}
@@ -252,7 +252,7 @@ public partial class FrmIndonetworkCoIdSetting : UIEditForm
 		{
 			App.Debug(Module1.SERT("", 737667098) + ex.Message, Module1.SERT("ᆘᆯᆯᆲᆯ", 1321341405));
 		}
-		FilterPhoneInitialInfo.Text = text + Module1.SERT("沬沢", 1310878850) + BaseConfig<ButtonLabels>.Current.PhoneInitial;
+		FilterPhoneInitialInfo.Text = info + Module1.SERT("沬沢", 1310878850) + BaseConfig<ButtonLabels>.Current.PhoneInitial;
 	}
 
 	protected override void Dispose(bool disposing)
