@@ -51,8 +51,12 @@ public class FrmParduoduperkuLt : Form
 				client.Credentials = new NetworkCredential(cfg.Username, cfg.Password.DecryptRSA(Module1.SERT("ᎯᎺᎬᎽᎏᏯᏭᎺᏬ᎒Ꮇᎈ᎗᎕ᏯᎊᎭᎷᎃ᎕", 1646138331)));
 			}
 			string[] blocked = cfg.FilterUrls.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-			string[] prefixes = string.IsNullOrEmpty(cfg.FilterPhoneInitial) ? null : Extensions.Split(cfg.FilterPhoneInitial, Module1.SERT("欃", 639265592), StringSplitOptions.None)
-				.Select(initial => StringHelper.GetBetween(cfg.PhoneFormat, Module1.SERT("遅", 756387949), Module1.SERT("蟡", 992774088)) + initial).ToArray();
+			string[] prefixes = null;
+			if (!string.IsNullOrEmpty(cfg.FilterPhoneInitial))
+			{
+				string prefix = StringHelper.GetBetween(cfg.PhoneFormat, Module1.SERT("遅", 756387949), Module1.SERT("蟡", 992774088));
+				prefixes = Extensions.Split(cfg.FilterPhoneInitial, Module1.SERT("欃", 639265592), StringSplitOptions.None).Select(initial => prefix + initial).ToArray();
+			}
 			Uri url = null;
 			this.Ui(() => url = new Uri(this.Address.Text));
 			if (!this.Wait(cfg.IntervalListMin, cfg.IntervalListMax))
