@@ -10,8 +10,6 @@ namespace Obsalin.ParduoduperkuLt;
 
 public class FrmParduoduperkuLt : Form
 {
-	private readonly Account Account;
-
 	private readonly AppSession Session = new AppSession();
 
 	private readonly TextBox Address = new TextBox { Width = 400 };
@@ -28,7 +26,6 @@ public class FrmParduoduperkuLt : Form
 
 	public FrmParduoduperkuLt(Account account, object frmMenu)
 	{
-		this.Account = account;
 		var options = new Button { Text = BaseConfig<ButtonLabels>.Current.Options, AutoSize = true };
 		options.Click += (s, e) => new FrmIndonetworkCoIdSetting(this.Session).ShowDialog(this);
 		var bar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 32 };
